@@ -297,7 +297,7 @@ namespace WPFApplicationX
                     /// At time of Class Refactoring, the User Category Buttons will for the mom be under enabled only.
                     /// This is after a Die value is identified by the mouse click animation.  If dice values are not
                     /// disabled then the user would be able to change the Die's value before categorizing.
-                    if (ScorePadParent.engineX.PlayerTypeX == PlayerType.Human_Local)
+                    if (ScorePadParent.engineX.PlayerTypeX == PlayerType.Human)
                     { ScorePadParent.SetEnableUserCategoryButtons(true); }
                     if (ScorePadParent.engineX.RollNumberX != 3)
                     {

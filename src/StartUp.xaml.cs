@@ -17,7 +17,6 @@ using System.Deployment.Application;
 using WPFApplicationX.YaktzeeCompactDataSetTableAdapters;
 using Forms = System.Windows.Forms;
 using System.Drawing;
-using NavControlX;
 using System.Media;
 using System.Windows.Controls;
 using System.Threading;
