@@ -34,6 +34,10 @@ namespace WPFApplicationX
         public VideoWindowX DieVideoWindow5 = new VideoWindowX();
         public bool VideosEnabled = true;
         public SoundPlayer soundplayerX = new SoundPlayer(Resources.ShakeAndRollDice);
+        /// <summary>
+        /// The owning engine's player type, the sender RollDice hands to RollDetectedHandler.
+        /// </summary>
+        internal PlayerType PlayerTypeX = PlayerType.Human;
         private RandomDieGenerator randomX = new RandomDieGenerator();
 
         /// <summary>
@@ -388,12 +392,13 @@ namespace WPFApplicationX
         /// <summary>
         /// RollDice() gives every die marked as a throw-away a new random value between 1 and 6,
         /// counts repeated and non-repeated values, starts the die videos when asked for
-        /// and then tallies the dice by value.
+        /// and then tallies the dice by value. TurnOnDiceAudio first plays the dice sound.
         /// </summary>
         public void RollDice(bool ShowVideo, bool TurnOnDiceAudio, RandomType RandomTypeX)
         {
             try
             {
+                if (TurnOnDiceAudio) { RollDetectedHandler(PlayerTypeX, null); }
                 int CurrentRandomDie;
                 foreach (DieNumber Die in Enum.GetValues(typeof(DieNumber)))
                 {

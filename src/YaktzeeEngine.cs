@@ -41,7 +41,7 @@ namespace WPFApplicationX
         public PlayerType PlayerTypeX
         {
             get { return this._PlayerType; }
-            set { this._PlayerType = value; }
+            set { this._PlayerType = value; Dice.PlayerTypeX = value; }
         }
         #endregion
         /// <summary>
@@ -4491,14 +4491,14 @@ namespace WPFApplicationX
         {
             try
             {
-                // Resets the turn and roll counters, and for non-Computer players also the logs
+                // Resets the turn and roll counters, and for the machine players also the logs
                 // and report files, then loads stored memory. InitializeMemory must run after
                 // InitializeCategoryOpen and InitializeCurrentQualifies have reset the per-game
                 // state.
                 AllCategoriesFilled = false;
                 RollTurnX = 1;
                 RollNumberX = 1;
-                if (PlayerTypeX != PlayerType.Computer)
+                if (PlayerTypeX != PlayerType.Human)
                 {
                     KeepRoll = false;
                     AdjustmentTime = false;
@@ -4530,7 +4530,7 @@ namespace WPFApplicationX
                                  StoredOptimalPoints, StoredBadRollPercentile, StoredAverageScoreBoard, StoredAverageBonus, StoredAverageGrandTotal,
                                  StoredOptimalPosition, StoredAveragePosition, StoredAverageQualifies, StoredCompatibleRanking, CurrentCompatibleRanking,
                                 ref GamesPlayedGrandTotal, ref GamesPlayedSubTotal);
-                if (PlayerTypeX != PlayerType.Computer)
+                if (PlayerTypeX != PlayerType.Human)
                 {
                     stringbuilderX.Append(stringbuilderZ.ToString());
                     TestGameStats(stringbuilderX, OddsWeighting, PointsWeighting, PositionWeighting, CompatibleWeighting, StoredOddsRanking, StoredOptimalPoints,
@@ -4547,11 +4547,11 @@ namespace WPFApplicationX
             }
         }    // Sets parameters to the newly formed class after acquiring memory and choosing/setting a player.
         /// <summary>
-        /// One roll. The computer roller diagnoses, rates, decides and marks keepers, while the
-        /// Computer player type only diagnoses. The steps below depend on one another in this
-        /// order: the diagnosis before every rating, GetBestOddsRating before VariableOddsRating,
-        /// GetAllStoredPoints before both points ratings, PlusMinusFactor before
-        /// VariablePointsRating, and all ratings before GetDecisionInfo and MakeDecision.
+        /// One roll. For the machine players the engine diagnoses, rates, decides and marks
+        /// keepers, while a Human player's roll is only diagnosed. The steps below depend on one
+        /// another in this order: the diagnosis before every rating, GetBestOddsRating before
+        /// VariableOddsRating, GetAllStoredPoints before both points ratings, PlusMinusFactor
+        /// before VariablePointsRating, and all ratings before GetDecisionInfo and MakeDecision.
         /// </summary>
         public void TakeTurn()
         {
@@ -4584,7 +4584,7 @@ namespace WPFApplicationX
                 {
                     Dice.RollDice(true, true, RandomType.None);
                 }
-                if (PlayerTypeX != PlayerType.Computer)
+                if (PlayerTypeX != PlayerType.Human)
                 {
                     TestDiceAccount(stringbuilderX, Dice, RollTurnX, RollNumberX);
                     InitializeRollDiagnosis(RollDiagnosis);
@@ -4627,7 +4627,7 @@ namespace WPFApplicationX
                 {
                     /* Simple variable Accounting for ComputerBet setup */
                     InitializeRollDiagnosis(RollDiagnosis);
-                    // The Computer player still needs a current diagnosis, because FinalizeTurn's
+                    // A Human player still needs a current diagnosis, because FinalizeTurn's
                     // GetQualifyInfo reads it.
                     FindAndLoadXOfAKind(RollDiagnosis, Dice.Account);
                     FindAndLoadXInARow(RollDiagnosis, Dice.Account);
@@ -4647,8 +4647,8 @@ namespace WPFApplicationX
             }
         }    // Accounting and decision making method type
         /// <summary>
-        /// Closes the turn by choosing and filling a category. For the Computer player it either
-        /// fills or, on Undo, reopens FinalCategoryChoice as last assigned, without choosing a new
+        /// Closes the turn by choosing and filling a category. For a Human player it either fills
+        /// or, on Undo, reopens FinalCategoryChoice as the player chose it, without choosing a new
         /// one.
         /// </summary>
         public void FinalizeTurn(Boolean Undo)
@@ -4656,7 +4656,7 @@ namespace WPFApplicationX
             // This method mainly operates on the roll count.  One calculation could use a single number simultaneously in two categories and that is determined here.
             try
             {
-                if (PlayerTypeX != PlayerType.Computer)
+                if (PlayerTypeX != PlayerType.Human)
                 {
                     // The pace must be recomputed from the scoreboard before GetQualifyInfo, which
                     // uses PlusMinus and OpenTopCategories.
