@@ -2327,7 +2327,7 @@ namespace WPFApplicationX
                     case Category.LargeStraight:
                         {
                             foreach (DieNumber DieX in Enum.GetValues(typeof(DieNumber)))
-                            { if (Dice.DieCollection[(int)DieX].Value != 6 || Dice.DieCollection[(int)DieX].Value != 1) { RollAllDice = false; } }
+                            { if (Dice.DieCollection[(int)DieX].Value != 6 && Dice.DieCollection[(int)DieX].Value != 1) { RollAllDice = false; } }
                             break;
                         }
                     case Category.ThreeOfAKind:
@@ -3044,10 +3044,10 @@ namespace WPFApplicationX
                                     {
                                         StoredBadRollPercentile.Value[(int)catX].Value = StoredBadRollPercentile.Value[(int)catX].Value + 1;
                                     }
-                                    else if (StoredBadRollPercentile.Value[(int)catX].Value > 0)
-                                    {
-                                        StoredBadRollPercentile.Value[(int)catX].Value = StoredBadRollPercentile.Value[(int)catX].Value - 1;
-                                    }
+                                }
+                                else if (StoredBadRollPercentile.Value[(int)catX].Value > 0)
+                                {
+                                    StoredBadRollPercentile.Value[(int)catX].Value = StoredBadRollPercentile.Value[(int)catX].Value - 1;
                                 }
                                 break;
                             }
@@ -3355,7 +3355,7 @@ namespace WPFApplicationX
                     StoredAverageQualifies.Value[(int)cat].Value = RoundX((Int16)StoredCategoriesTemp.Rows[8][(int)cat + 2] / (double)GamesPlayedSubTotal);
                     StoredCategoriesTemp.Rows[5][(int)cat + 2] = (Int16)StoredAverageQualifies.Value[(int)cat].Value;
                     StoredCategoriesTemp.Rows[9][(int)cat + 2] = (Int16)StoredCategoriesTemp.Rows[9][(int)cat + 2] + (Int16)CurrentPositionRange.Value[(int)cat].Value;
-                    StoredAveragePosition.Value[(int)cat].Value = RoundX((Int16)StoredCategoriesTemp.Rows[9][(int)cat + 2] / (Int16)GamesPlayedSubTotal);
+                    StoredAveragePosition.Value[(int)cat].Value = RoundX((Int16)StoredCategoriesTemp.Rows[9][(int)cat + 2] / (double)GamesPlayedSubTotal);
                     StoredCategoriesTemp.Rows[4][(int)cat + 2] = (Int16)StoredAveragePosition.Value[(int)cat].Value;
                     // True when the already-incremented sub-total is 1, 101, 201 and so on. Each
                     // running sum shrinks a hundredfold, e.g. 2200 to 22, matching the sub-total
