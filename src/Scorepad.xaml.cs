@@ -827,12 +827,17 @@ namespace WPFApplicationX
 
         /// <summary>
         /// Runs once per picked category, on the UI thread because it is a Windows Forms timer. It
-        /// stops and unhooks itself first so the turn advances only once.
+        /// stops and unhooks itself first so the turn advances only once, and a human's Undo closes
+        /// with it.
         /// </summary>
         private void TimerElapsed(object sender, EventArgs e)
         {
             this.timerX.Stop();
             this.timerX.Tick -= new EventHandler(TimerElapsed);
+            if (this.engineX.PlayerTypeX == PlayerType.Human)
+            {
+                this.btnUndoOrEnableVideo.IsEnabled = false;
+            }
             this.engineX.KeepRoll = false;
             // Thirteen categories means thirteen turns. After turn 13 the game is over and the
             // roll and video buttons stay off, so no turn 14 starts.
