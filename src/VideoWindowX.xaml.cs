@@ -28,15 +28,15 @@ namespace WPFApplicationX {
                 Uri u = new Uri(Directory.GetCurrentDirectory().ToString() + VideoFileName);
                 VideoDie.Source = u;
                 VideoDie.Visibility = Visibility.Visible;
-                // Each value starts at its own second in the clip: One at 0 s up to Five at 4 s,
-                // while Six starts at 6 s. Values outside One to Six fall back to 0 s.
+                // Each value starts at its own second in the clip: One at 0 s up to Six at 5 s.
+                // Values outside One to Six fall back to 0 s.
                 switch (DieValueX) {
                     case DieValue.One: VideoDie.Position = new TimeSpan(0, 0, 0); break;
                     case DieValue.Two: VideoDie.Position = new TimeSpan(0, 0, 1); break;
                     case DieValue.Three: VideoDie.Position = new TimeSpan(0, 0, 2); break;
                     case DieValue.Four: VideoDie.Position = new TimeSpan(0, 0, 3); break;
                     case DieValue.Five: VideoDie.Position = new TimeSpan(0, 0, 4); break;
-                    case DieValue.Six: VideoDie.Position = new TimeSpan(0, 0, 6); break;
+                    case DieValue.Six: VideoDie.Position = new TimeSpan(0, 0, 5); break;
                     default: VideoDie.Position = new TimeSpan(0, 0, 0); break;
                 }
                 // Play, Pause and Stop from code work only when LoadedBehavior is Manual, so it is
