@@ -423,8 +423,7 @@ namespace WPFApplicationX
 
             if (File.Exists(strOriginalDataFile) && File.Exists(strCurrentDataFile))
             {
-                File.Delete(strCurrentDataFile);
-                File.Copy(strOriginalDataFile, strCurrentDataFile);
+                File.Copy(strOriginalDataFile, strCurrentDataFile, true);
                 labelWorking.Content = "Restore complete.";
                 SetComputerStatsVisibility(false);
             }
@@ -434,6 +433,7 @@ namespace WPFApplicationX
             }
             }
             catch (System.IO.FileNotFoundException ex) { labelWorking.Content = "Restore error."; ErrMsg.ErrMsgX(ex); }
+            catch (System.IO.IOException ex) { labelWorking.Content = "Restore error."; ErrMsg.ErrMsgX(ex); }
             catch (System.ApplicationException ex) { labelWorking.Content = "Restore error."; ErrMsg.ErrMsgX(ex); }
         }
 
@@ -463,8 +463,7 @@ namespace WPFApplicationX
             {
                 if (OpenFileDlgX.FileName != strCurrentDataFile)
  		        {
-		            File.Delete(strCurrentDataFile);
-                    File.Copy(OpenFileDlgX.FileName, strCurrentDataFile);
+                    File.Copy(OpenFileDlgX.FileName, strCurrentDataFile, true);
                     labelWorking.Visibility = Visibility.Visible;
                     labelWorking.Content = "Restore complete.";
                     SetComputerStatsVisibility(false);
@@ -476,6 +475,7 @@ namespace WPFApplicationX
             }
             }
             catch (System.IO.FileNotFoundException ex) { labelWorking.Content = "Restore error."; ErrMsg.ErrMsgX(ex); }
+            catch (System.IO.IOException ex) { labelWorking.Content = "Restore error."; ErrMsg.ErrMsgX(ex); }
             catch (System.ApplicationException ex) { labelWorking.Content = "Restore error."; ErrMsg.ErrMsgX(ex); }
         }
 
