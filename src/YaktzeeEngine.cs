@@ -3044,6 +3044,7 @@ namespace WPFApplicationX
                                     {
                                         StoredBadRollPercentile.Value[(int)catX].Value = StoredBadRollPercentile.Value[(int)catX].Value + 1;
                                     }
+                                    BadCats++;
                                 }
                                 else if (StoredBadRollPercentile.Value[(int)catX].Value > 0)
                                 {
