@@ -93,11 +93,11 @@ namespace WPFApplicationX
                 this.r250_buffer[i] = (int)(k);
                 long l = this.r521_buffer[tmp2] ^ this.r521_buffer[j];
                 this.r521_buffer[j] = (int)(l);
-                // The r250 index wraps after 249 while r521 wraps after 521, so the two streams
+                // The r250 index wraps after 249 while r521 wraps after 520, so the two streams
                 // advance with different periods.
                 i = (i != 249) ? (i + 1) : 0;
                 this.r250_index = i;
-                j = (j != 521) ? (j + 1) : 0;
+                j = (j != 520) ? (j + 1) : 0;
                 this.r521_index = j;
 
                 int Divisor = this.DivisorQueue.Dequeue();
