@@ -23,13 +23,13 @@ namespace WPFApplicationX
         }
 
         /// <summary>
-        /// Passing None takes the next generator from the rotation; any other value is used
-        /// directly, and either way it is appended to the queue afterwards, so the queue grows by
-        /// one entry for each explicit request.
+        /// Passing None takes the next generator from the rotation and appends it to the queue
+        /// afterwards; any other value is used directly and leaves the rotation as it was.
         /// </summary>
         public int GenerateRandomDie(RandomType randomtypeX)
         {
             int randomvalue = 0;
+            bool FromQueue = randomtypeX == RandomType.None;
 
             try
             {
@@ -75,7 +75,10 @@ namespace WPFApplicationX
 
                 // Re-enqueueing only after a valid face keeps the rotation intact; an exception
                 // skips this step and that generator drops out of the queue.
-                this.RandomQueue.Enqueue(randomtypeX);
+                if (FromQueue)
+                {
+                    this.RandomQueue.Enqueue(randomtypeX);
+                }
 
                 return randomvalue;
             }
