@@ -1272,10 +1272,11 @@ namespace WPFApplicationX
         /// <summary>
         /// Learns per first-roll choice. Roll 1 records the category and diagnosis chosen. When the
         /// turn ends (kept roll or roll 3), the final dice are graded against that first choice,
-        /// and the matching good or bad counter gains 1. Counters stop at 100.
+        /// and the matching good or bad counter gains 1. Counters stop at 100, and one found there
+        /// sets the engine's AdjustmentTime, which halts this counting until InitializeGame.
         /// </summary>
         private void StoredOddsUpdater(ref Category FirstRollBestCat, ref Diagnosis FirstRollBestDiag, CatDiagArray0To100 StoredGoodRolls, CatDiagArray0To100 StoredBadRolls,
-                                      Boolean AdjustmentTime, DiagArray0To6 RollDiagnosis, DiceObject Dice, int RollNumberX)
+                                      ref Boolean AdjustmentTime, DiagArray0To6 RollDiagnosis, DiceObject Dice, int RollNumberX)
         {
             try
             {
@@ -4613,7 +4614,7 @@ namespace WPFApplicationX
                     AdjustCurrentQualifies(ref CurrentQualifies, RollDiagnosis, ScoreBoard.CurrentPlusMinus);
                     // Needs this turn's KeepRoll from KeepOrRoll to tell whether the turn has
                     // ended.
-                    StoredOddsUpdater(ref FirstRollBestCat, ref FirstRollBestDiag, StoredGoodRolls, StoredBadRolls, AdjustmentTime, RollDiagnosis, Dice, RollNumberX);
+                    StoredOddsUpdater(ref FirstRollBestCat, ref FirstRollBestDiag, StoredGoodRolls, StoredBadRolls, ref AdjustmentTime, RollDiagnosis, Dice, RollNumberX);
                     TestKeepOrRoll(stringbuilderX, KeepRoll, Dice, RollNumberX);
                     /* This is to ensure that the last updated hasn't been retained as
                     * random latency and refresh might continue to send out info 
