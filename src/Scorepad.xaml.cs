@@ -979,7 +979,7 @@ namespace WPFApplicationX
         private void UserNameChange(object sender, TextChangedEventArgs e)
         {
             // Only a human player's typed name replaces the window title.
-            if (engineX.PlayerTypeX == PlayerType.Human && this.Name.ToString() != string.Empty)
+            if (engineX.PlayerTypeX == PlayerType.Human && this.textBoxName.Text != string.Empty)
             {
                 this.Title = this.textBoxName.Text;
             }
