@@ -194,6 +194,7 @@ namespace WPFApplicationX
                 MenuItemX2 = (MenuItem)MenuItemX.Items[2];
                 MenuItemX2.IsEnabled = false;
                 MenuItemX2 = (MenuItem)MenuItemX.Items[3];
+                MenuItemX2.IsEnabled = false;
                 
                 return;
             }
@@ -672,7 +673,7 @@ namespace WPFApplicationX
             {
                  Thread.CurrentThread.Name="workerX";
             }
-            Byte intCounter = 1;
+            Byte intCounter = 0;
             UserInterrupt = false;
             InterruptComplete = false;
             if (!UserInterrupt) //avoid garbage data if cancellation request has been made
@@ -750,6 +751,7 @@ namespace WPFApplicationX
             }
             else
             { MessageBox.Show("Unable to gain access to database. Restart application and try again or attempt to repair from menu selection."); }
+            local.Dispose();
             return;
             }
             catch (Exception ex) { ErrMsg.ErrMsgX(ex); }
