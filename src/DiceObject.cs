@@ -103,13 +103,13 @@ namespace WPFApplicationX
                     // Share of rerolls that repeated the die's previous face. Example: 10 repeats
                     // and 50 non-repeats give 10 / 60 = 0.1667. If either count is zero the ratio
                     // is 0, so a history made only of repeats also reads 0.
-                    Ratio = (decimal)RepeatDie / ((decimal)RepeatDie + (decimal)NonRepeatDie);
+                    Ratio = (decimal)RepeatDie / (RepeatDie + NonRepeatDie);
                 }
-                else { Ratio = (decimal)0; }
+                else { Ratio = 0; }
                 // The window .1663 to .1669 brackets 1/6 (about 0.16667), the chance that a fair
                 // die repeats its face on a reroll. GoodRatio is only refreshed when this getter
                 // is read.
-                if (Ratio > (decimal).1663 && Ratio < (decimal).1669) { GoodRatio = true; } else { GoodRatio = false; }
+                if (Ratio > .1663m && Ratio < .1669m) { GoodRatio = true; } else { GoodRatio = false; }
                 return (double)Ratio;
             }
         }

@@ -379,13 +379,13 @@ namespace WPFApplicationX
                     {
                         switch (Dice.DieCollection[(int)dieX].Value)
                         {
-                            case (byte)1: { iOne++; break; }
-                            case (byte)2: { iTwo++; break; }
-                            case (byte)3: { iThree++; break; }
-                            case (byte)4: { iFour++; break; }
-                            case (byte)5: { iFive++; break; }
-                            case (byte)6: { iSix++; break; }
-                            case (byte)0: { throw new ApplicationException("Zero found"); }
+                            case 1: { iOne++; break; }
+                            case 2: { iTwo++; break; }
+                            case 3: { iThree++; break; }
+                            case 4: { iFour++; break; }
+                            case 5: { iFive++; break; }
+                            case 6: { iSix++; break; }
+                            case 0: { throw new ApplicationException("Zero found"); }
                             default: { throw new ApplicationException("Die value out of bounds"); }
                         }
                         iSum += Dice.DieCollection[(int)dieX].Value;
@@ -395,7 +395,7 @@ namespace WPFApplicationX
 
                 // Perform analysis
                 iSended = iIterations * 5;
-                fAvg = (double)iSum / (double)(iSended);
+                fAvg = (double)iSum / iSended;
                 fTestAvg = ((float)iOne + (float)(2 * iTwo) + 3 * iThree + 4 * iFour + 5 * iFive + 6 * iSix) / iSended;
                 // 100 minus the summed relative deviations of the six face counts from one sixth
                 // each. Example: 600 samples with counts 95, 105, 100, 100, 98, 102 give 5% + 5% +
@@ -441,7 +441,7 @@ namespace WPFApplicationX
                 stringbuilderX.Append(" Distribution Confidence : " + String.Format("{0:0.000}", PercentageTotal));
                 stringbuilderX.Append("   ");
                 stringbuilderX.AppendLine(" Repeat Confidence : " + String.Format("{0:0.000}",
-                    PercentDifference((double)1 / (double)6, Dice.RepeatRatio)));
+                    PercentDifference(1d / 6, Dice.RepeatRatio)));
 
                 WriteLongLine(stringbuilderX);
             }
@@ -690,7 +690,7 @@ namespace WPFApplicationX
         {
             try
             {
-                int iX = RoundX((double)CurrentOdds * 0.5);
+                int iX = RoundX(CurrentOdds * 0.5);
                 if (iX < 0) { return 0; }
                 if (iX > 100) { return 100; }
                 return iX;
@@ -915,7 +915,7 @@ namespace WPFApplicationX
                 {
                     // Category share of the expected game total, in percent. Example: stored 18
                     // for Sixes with AllPoints 250 gives 7.2, and RoundX gives 8.
-                    SRDblX = ((double)(StoredOptimalPoints.Value[(int)catX].Value * 100) / (double)AllPoints.Value);
+                    SRDblX = (double)(StoredOptimalPoints.Value[(int)catX].Value * 100) / AllPoints.Value;
                     if (BestPointsRanking.Value[(int)catX] == null)
                     {
                         BestPointsRanking.Value[(int)catX] = new IntPercentile();
@@ -947,11 +947,11 @@ namespace WPFApplicationX
                     {
                         // Example: Fours filled with 16 adds 16 - 12 = +4, and Twos filled with 2
                         // adds 2 - 6 = -4.
-                        PlusMinus = PlusMinus + (ScoreBoard.CategoryScore.Value[(int)cat].Value - (3 * ((Convert.ToByte(cat) + 1))));
+                        PlusMinus = PlusMinus + (ScoreBoard.CategoryScore.Value[(int)cat].Value - (3 * ((int)cat + 1)));
                     }
                     else
                     {
-                        OpenCategoryFactor = OpenCategoryFactor + ((Convert.ToByte(cat) + 1));
+                        OpenCategoryFactor = OpenCategoryFactor + ((int)cat + 1);
                         OpenTopCategories.Value = OpenTopCategories.Value + 1;
                     }
                 }
@@ -984,10 +984,10 @@ namespace WPFApplicationX
                     ipoints = RoundX(SRDblX);
                 }
                 double upper35;
-                for (Category cat = Category.Ones; (int)cat <= (int)Category.Sixes; cat++)
+                for (Category cat = Category.Ones; cat <= Category.Sixes; cat++)
                 {
                     FoundDie = false;
-                    DieValueX.Value = (byte)((int)cat + 1);
+                    DieValueX.Value = (int)cat + 1;
                     foreach (Diagnosis diag in Enum.GetValues(typeof(Diagnosis)))
                     {
 
@@ -1523,8 +1523,8 @@ namespace WPFApplicationX
                                     // open gives score 6, difference 2, check -3, so difference 2
                                     // + 8 = 10.
                                     checkNumber = CurrentPlusMinus + ((Count - 3) * ScoreBoardX);
-                                    if (checkNumber >= 0) { DecisionScoreBoard.Value[(int)cat] = (sbyte)(DecisionScoreBoard.Value[(int)cat] + (sbyte)(AddValue.Value)); }
-                                    if (checkNumber < 0) { DifferenceFromAverage.Value[(int)cat] = (sbyte)(DifferenceFromAverage.Value[(int)cat] + (sbyte)(AddValue.Value)); }
+                                    if (checkNumber >= 0) { DecisionScoreBoard.Value[(int)cat] = (sbyte)(DecisionScoreBoard.Value[(int)cat] + AddValue.Value); }
+                                    if (checkNumber < 0) { DifferenceFromAverage.Value[(int)cat] = (sbyte)(DifferenceFromAverage.Value[(int)cat] + AddValue.Value); }
                                     break;
                                 }
                             case Category.ThreeOfAKind:
@@ -2019,7 +2019,7 @@ namespace WPFApplicationX
                             }
                             /* The following three lines seem to be superfluous, either the 
                              * decision is made or is from another roll with no effect here. */
-                            RollDecisionX = (int)RoundX(SRDblX);
+                            RollDecisionX = RoundX(SRDblX);
                             // The clamp matters because the compatibility term is subtracted and
                             // can drive the sum below 0.
                             if (RollDecisionX > 100) { RollDecisionX = 100; }
@@ -2683,7 +2683,7 @@ namespace WPFApplicationX
                                 {
                                     foreach (DieValue DVX in Enum.GetValues(typeof(DieValue)))
                                     {
-                                        DVQArray.Value[(int)DVX].Value = (int)1;
+                                        DVQArray.Value[(int)DVX].Value = 1;
                                     }
                                     KeepRoll = true;
                                 }
@@ -2695,7 +2695,7 @@ namespace WPFApplicationX
                                     // keeps faces 2, 3 and 4.
                                     for (DieValue DVX = DieValue.Two; (int)DVX <= 5; DVX++)
                                     {
-                                        DVQArray.Value[(int)DVX].Value = (int)1;
+                                        DVQArray.Value[(int)DVX].Value = 1;
                                     }
                                     KeepRoll = true;
                                 }
@@ -2703,7 +2703,7 @@ namespace WPFApplicationX
                                 {
                                     for (DieValue DVX = DieValue.Two; (int)DVX <= 4; DVX++)
                                     {
-                                        DVQArray.Value[(int)DVX].Value = (int)1;
+                                        DVQArray.Value[(int)DVX].Value = 1;
                                     }
                                     // A four-run is kept as is only when LargeStraight is closed.
                                     // While LargeStraight is open the odd die is rerolled for the
@@ -2721,7 +2721,7 @@ namespace WPFApplicationX
                                 {
                                     for (DieValue DVX = DieValue.One; (int)DVX <= 3; DVX++)
                                     {
-                                        DVQArray.Value[(int)DVX].Value = (int)1;
+                                        DVQArray.Value[(int)DVX].Value = 1;
                                     }
                                     if (CategoryOpen.Value[(int)Category.LargeStraight] == true)
                                     {
@@ -2736,7 +2736,7 @@ namespace WPFApplicationX
                                 {
                                     for (DieValue DVX = DieValue.Three; (int)DVX <= 5; DVX++)
                                     {
-                                        DVQArray.Value[(int)DVX].Value = (int)1;
+                                        DVQArray.Value[(int)DVX].Value = 1;
                                     }
                                     if (CategoryOpen.Value[(int)Category.LargeStraight] == true)
                                     {
@@ -2756,11 +2756,11 @@ namespace WPFApplicationX
                                     // that is a 6, giving 2,3,4,_,6 with only the 5 missing.
                                     for (DieValue DVX = DieValue.Two; (int)DVX <= 3; DVX++)
                                     {
-                                        DVQArray.Value[(int)DVX].Value = (int)1;
+                                        DVQArray.Value[(int)DVX].Value = 1;
                                     }
                                     if (BestCategoryChoice == Category.LargeStraight && CategoryOpen.Value[(int)Category.SmallStraight] == false)
                                     {
-                                        DVQArray.Value[(int)DieValue.Six].Value = (int)1;
+                                        DVQArray.Value[(int)DieValue.Six].Value = 1;
                                     }
                                 }
                                 else if (RollDiagnosis.Value[(int)Diagnosis.ThreeInARowOpen].Value == 3)
@@ -2768,11 +2768,11 @@ namespace WPFApplicationX
                                     KeepRoll = false;
                                     for (DieValue DVX = DieValue.Three; (int)DVX <= 4; DVX++)
                                     {
-                                        DVQArray.Value[(int)DVX].Value = (int)1;
+                                        DVQArray.Value[(int)DVX].Value = 1;
                                     }
                                     if (BestCategoryChoice == Category.LargeStraight && CategoryOpen.Value[(int)Category.SmallStraight] == false)
                                     {
-                                        DVQArray.Value[(int)DieValue.One].Value = (int)1;
+                                        DVQArray.Value[(int)DieValue.One].Value = 1;
                                     }
                                 }
                                 else if (RollDiagnosis.Value[(int)Diagnosis.ThreeInARowClosed].Value == 1)
@@ -2780,11 +2780,11 @@ namespace WPFApplicationX
                                     KeepRoll = false;
                                     for (DieValue DVX = DieValue.One; (int)DVX <= 2; DVX++)
                                     {
-                                        DVQArray.Value[(int)DVX].Value = (int)1;
+                                        DVQArray.Value[(int)DVX].Value = 1;
                                     }
                                     if (BestCategoryChoice == Category.LargeStraight && CategoryOpen.Value[(int)Category.SmallStraight] == false)
                                     {
-                                        DVQArray.Value[(int)DieValue.Five].Value = (int)1;
+                                        DVQArray.Value[(int)DieValue.Five].Value = 1;
                                     }
                                 }
                                 else if (RollDiagnosis.Value[(int)Diagnosis.ThreeInARowClosed].Value == 4)
@@ -2792,29 +2792,29 @@ namespace WPFApplicationX
                                     KeepRoll = false;
                                     for (DieValue DVX = DieValue.Four; (int)DVX <= 5; DVX++)
                                     {
-                                        DVQArray.Value[(int)DVX].Value = (int)1;
+                                        DVQArray.Value[(int)DVX].Value = 1;
                                     }
                                     if (BestCategoryChoice == Category.LargeStraight && CategoryOpen.Value[(int)Category.SmallStraight] == false)
                                     {
-                                        DVQArray.Value[(int)DieValue.Three].Value = (int)1;
+                                        DVQArray.Value[(int)DieValue.Three].Value = 1;
                                     }
                                 }
                                 else if (RollDiagnosis.Value[(int)Diagnosis.TwoInARowOpen].Value == 2)
                                 {
                                     KeepRoll = false;
-                                    DVQArray.Value[(int)DieValue.Two].Value = (int)1;
-                                    DVQArray.Value[(int)DieValue.Three].Value = (int)1;
+                                    DVQArray.Value[(int)DieValue.Two].Value = 1;
+                                    DVQArray.Value[(int)DieValue.Three].Value = 1;
                                     if (BestCategoryChoice == Category.LargeStraight && CategoryOpen.Value[(int)Category.SmallStraight] == false)
                                     {
-                                        DVQArray.Value[(int)DieValue.Five].Value = (int)1;
-                                        DVQArray.Value[(int)DieValue.Six].Value = (int)1;
+                                        DVQArray.Value[(int)DieValue.Five].Value = 1;
+                                        DVQArray.Value[(int)DieValue.Six].Value = 1;
                                     }
                                 }
                                 else if (RollDiagnosis.Value[(int)Diagnosis.TwoInARowOpen].Value == 3)
                                 {
                                     KeepRoll = false;
-                                    DVQArray.Value[(int)DieValue.Three].Value = (int)1;
-                                    DVQArray.Value[(int)DieValue.Four].Value = (int)1;
+                                    DVQArray.Value[(int)DieValue.Three].Value = 1;
+                                    DVQArray.Value[(int)DieValue.Four].Value = 1;
                                     if (BestCategoryChoice == Category.LargeStraight && CategoryOpen.Value[(int)Category.SmallStraight] == false)
                                     {
                                         // Run 3-4 aiming for a large straight: keep either a 6 or
@@ -2824,11 +2824,11 @@ namespace WPFApplicationX
                                         {
                                             if (DVQArray.Value[(int)DieValue.One].Value == 0 && Dice.DieCollection[(int)die].Value == 6)
                                             {
-                                                DVQArray.Value[(int)DieValue.Six].Value = (int)1;
+                                                DVQArray.Value[(int)DieValue.Six].Value = 1;
                                             }
                                             else if (DVQArray.Value[(int)DieValue.Six].Value == 0 && Dice.DieCollection[(int)die].Value == 1)
                                             {
-                                                DVQArray.Value[(int)DieValue.One].Value = (int)1;
+                                                DVQArray.Value[(int)DieValue.One].Value = 1;
                                             }
                                         }
                                     }
@@ -2836,8 +2836,8 @@ namespace WPFApplicationX
                                 else if (RollDiagnosis.Value[(int)Diagnosis.TwoInARowOpen].Value == 4)
                                 {
                                     KeepRoll = false;
-                                    DVQArray.Value[(int)DieValue.Four].Value = (int)1;
-                                    DVQArray.Value[(int)DieValue.Five].Value = (int)1;
+                                    DVQArray.Value[(int)DieValue.Four].Value = 1;
+                                    DVQArray.Value[(int)DieValue.Five].Value = 1;
                                     if (BestCategoryChoice == Category.LargeStraight && CategoryOpen.Value[(int)Category.SmallStraight] == false)
                                     {
                                         foreach (DieNumber die in Enum.GetValues(typeof(DieNumber)))
@@ -2846,14 +2846,14 @@ namespace WPFApplicationX
                                             // is present, and a 1 only when no 2 is kept.
                                             if (Dice.DieCollection[(int)die].Value == 2)
                                             {
-                                                DVQArray.Value[(int)DieValue.Two].Value = (int)1;
+                                                DVQArray.Value[(int)DieValue.Two].Value = 1;
                                             }
                                         }
                                         foreach (DieNumber die in Enum.GetValues(typeof(DieNumber)))
                                         {
                                             if (Dice.DieCollection[(int)die].Value == 1 && DVQArray.Value[(int)DieValue.Two].Value == 0)
                                             {
-                                                DVQArray.Value[(int)DieValue.One].Value = (int)1;
+                                                DVQArray.Value[(int)DieValue.One].Value = 1;
                                             }
                                         }
                                     }
@@ -2861,23 +2861,23 @@ namespace WPFApplicationX
                                 else if (RollDiagnosis.Value[(int)Diagnosis.TwoInARowClosed].Value == 1)
                                 {
                                     KeepRoll = false;
-                                    DVQArray.Value[(int)DieValue.One].Value = (int)1;
-                                    DVQArray.Value[(int)DieValue.Two].Value = (int)1;
+                                    DVQArray.Value[(int)DieValue.One].Value = 1;
+                                    DVQArray.Value[(int)DieValue.Two].Value = 1;
                                     if (BestCategoryChoice == Category.LargeStraight && CategoryOpen.Value[(int)Category.SmallStraight] == false)
                                     {
-                                        DVQArray.Value[(int)DieValue.Four].Value = (int)1;
-                                        DVQArray.Value[(int)DieValue.Five].Value = (int)1;
+                                        DVQArray.Value[(int)DieValue.Four].Value = 1;
+                                        DVQArray.Value[(int)DieValue.Five].Value = 1;
                                     }
                                 }
                                 else if (RollDiagnosis.Value[(int)Diagnosis.TwoInARowClosed].Value == 5)
                                 {
                                     KeepRoll = false;
-                                    DVQArray.Value[(int)DieValue.Five].Value = (int)1;
-                                    DVQArray.Value[(int)DieValue.Six].Value = (int)1;
+                                    DVQArray.Value[(int)DieValue.Five].Value = 1;
+                                    DVQArray.Value[(int)DieValue.Six].Value = 1;
                                     if (BestCategoryChoice == Category.LargeStraight && CategoryOpen.Value[(int)Category.SmallStraight] == false)
                                     {
-                                        DVQArray.Value[(int)DieValue.Two].Value = (int)1;
-                                        DVQArray.Value[(int)DieValue.Three].Value = (int)1;
+                                        DVQArray.Value[(int)DieValue.Two].Value = 1;
+                                        DVQArray.Value[(int)DieValue.Three].Value = 1;
                                     }
                                     else if (BestCategoryChoice == Category.SmallStraight)  // shit hits fan five unacceptable
                                     {
@@ -2887,7 +2887,7 @@ namespace WPFApplicationX
                                         {
                                             if (Dice.DieCollection[(int)die].Value == 3)
                                             {
-                                                DVQArray.Value[(int)DieValue.Three].Value = (int)1;
+                                                DVQArray.Value[(int)DieValue.Three].Value = 1;
                                             }
                                         }
                                     }
@@ -2901,13 +2901,13 @@ namespace WPFApplicationX
                                     {
                                         for (DieNumber die = DieNumber.Two; (int)die <= 4; die++)
                                         {
-                                            DVQArray.Value[(int)die].Value = (int)1;
+                                            DVQArray.Value[(int)die].Value = 1;
                                         }
                                     }
                                     else
                                     {
-                                        DVQArray.Value[(int)DieValue.Three].Value = (int)1;
-                                        DVQArray.Value[(int)DieValue.Four].Value = (int)1;
+                                        DVQArray.Value[(int)DieValue.Three].Value = 1;
+                                        DVQArray.Value[(int)DieValue.Four].Value = 1;
                                     }
                                 }
                                 // Apply DVQArray. The first die of each marked face is kept and
@@ -2917,14 +2917,14 @@ namespace WPFApplicationX
                                 foreach (DieNumber die in Enum.GetValues(typeof(DieNumber)))
                                 {
                                     iValue = Dice.DieCollection[(int)die].Value - 1;
-                                    if (DVQArray.Value[(int)iValue].Value == 0)
+                                    if (DVQArray.Value[iValue].Value == 0)
                                     {
                                         Dice.ThrowAways[(int)die] = true;
                                     }
-                                    else if (DVQArray.Value[(int)iValue].Value == (int)1)
+                                    else if (DVQArray.Value[iValue].Value == 1)
                                     {
                                         Dice.ThrowAways[(int)die] = false;
-                                        DVQArray.Value[(int)iValue].Value = 0;
+                                        DVQArray.Value[iValue].Value = 0;
                                     }
                                 }   // DieX
                                 break;
@@ -3160,11 +3160,11 @@ namespace WPFApplicationX
                 PreviousTotalsTemp.Rows[4][5] = (Byte)PositionDifferencesSum;
                 if (ScoreBoard.CurrentBonus > 0)
                 {
-                    PreviousTotalsTemp.Rows[4][6] = (Boolean)true;
+                    PreviousTotalsTemp.Rows[4][6] = true;
                 }
                 else
                 {
-                    PreviousTotalsTemp.Rows[4][6] = (Boolean)false;
+                    PreviousTotalsTemp.Rows[4][6] = false;
                 }
                 PreviousTotalsTableAdapterX.Update(PreviousTotalsTemp);
                 PreviousTotalsTableAdapterX.Dispose();
@@ -4182,7 +4182,7 @@ namespace WPFApplicationX
                     /* Follow up - Typically a -0 diagnosis indicates an intermediate testpoint.  01 Diagnosis
                      * is an intermediate value.  This time eliminated 'OpenTop values which are specific cost and 
                      * not really relevant.*/
-                    if (DifferenceFromAverage.Value[(int)CategoryX] < (int)63)
+                    if (DifferenceFromAverage.Value[(int)CategoryX] < 63)
                     {
                         // 63 and above is the closed-category marker from GetQualifyInfo and
                         // prints as "-".
