@@ -459,7 +459,7 @@ namespace WPFApplicationX
                 stringbuilderX.AppendLine();
 
                 Dice.InitializeThrowAways();
-                for (DieNumber dieX = DieNumber.One; (int)dieX <= 4; dieX++)
+                for (DieNumber dieX = DieNumber.One; dieX <= DieNumber.Five; dieX++)
                 {
                     stringbuilderX.AppendLine(" ThrowAways[" + dieX.ToString() + "] = " + Dice.ThrowAways[(int)dieX].ToString());
                 }
@@ -941,7 +941,7 @@ namespace WPFApplicationX
                 PlusMinus = 0;
                 OpenCategoryFactor = 0;
                 OpenTopCategories.Value = 0;
-                for (Category cat = Category.Ones; (int)cat <= 5; cat++)
+                for (Category cat = Category.Ones; cat <= Category.Sixes; cat++)
                 {
                     if (ScoreBoard.CategoryOpen.Value[(int)cat] == false)
                     {
@@ -1674,9 +1674,7 @@ namespace WPFApplicationX
                 }
                 else
                 {
-                    // The bound of 12 covers all thirteen categories, Ones at 0 through Chance at
-                    // 12.
-                    for (Category cat = Category.Ones; (int)cat <= 12; cat++)
+                    for (Category cat = Category.Ones; cat <= Category.Chance; cat++)
                     {
                         if (CategoryOpen.Value[(int)cat] == true && DifferenceFromAverage.Value[(int)cat] < SmallestDiffX)
                         {
@@ -2689,11 +2687,7 @@ namespace WPFApplicationX
                                 }
                                 else if (RollDiagnosis.Value[(int)Diagnosis.FiveInARow].Value == 2)
                                 {
-                                    // DieValue indices are face minus one, so starting at
-                                    // DieValue.Two with a bound of 5 keeps faces 2 to 6. The same
-                                    // mapping holds for every loop bound below, e.g. Two through 3
-                                    // keeps faces 2, 3 and 4.
-                                    for (DieValue DVX = DieValue.Two; (int)DVX <= 5; DVX++)
+                                    for (DieValue DVX = DieValue.Two; DVX <= DieValue.Six; DVX++)
                                     {
                                         DVQArray.Value[(int)DVX].Value = 1;
                                     }
@@ -2701,7 +2695,7 @@ namespace WPFApplicationX
                                 }
                                 else if (RollDiagnosis.Value[(int)Diagnosis.FourInARowOpen].Value == 2)
                                 {
-                                    for (DieValue DVX = DieValue.Two; (int)DVX <= 4; DVX++)
+                                    for (DieValue DVX = DieValue.Two; DVX <= DieValue.Five; DVX++)
                                     {
                                         DVQArray.Value[(int)DVX].Value = 1;
                                     }
@@ -2719,7 +2713,7 @@ namespace WPFApplicationX
                                 }
                                 else if (RollDiagnosis.Value[(int)Diagnosis.FourInARowClosed].Value == 1)
                                 {
-                                    for (DieValue DVX = DieValue.One; (int)DVX <= 3; DVX++)
+                                    for (DieValue DVX = DieValue.One; DVX <= DieValue.Four; DVX++)
                                     {
                                         DVQArray.Value[(int)DVX].Value = 1;
                                     }
@@ -2734,7 +2728,7 @@ namespace WPFApplicationX
                                 }
                                 else if (RollDiagnosis.Value[(int)Diagnosis.FourInARowClosed].Value == 3)
                                 {
-                                    for (DieValue DVX = DieValue.Three; (int)DVX <= 5; DVX++)
+                                    for (DieValue DVX = DieValue.Three; DVX <= DieValue.Six; DVX++)
                                     {
                                         DVQArray.Value[(int)DVX].Value = 1;
                                     }
@@ -2754,7 +2748,7 @@ namespace WPFApplicationX
                                     // the aim and SmallStraight is already closed, a die that
                                     // could finish a five-run is kept as well. For the 2-3-4 run
                                     // that is a 6, giving 2,3,4,_,6 with only the 5 missing.
-                                    for (DieValue DVX = DieValue.Two; (int)DVX <= 3; DVX++)
+                                    for (DieValue DVX = DieValue.Two; DVX <= DieValue.Four; DVX++)
                                     {
                                         DVQArray.Value[(int)DVX].Value = 1;
                                     }
@@ -2766,7 +2760,7 @@ namespace WPFApplicationX
                                 else if (RollDiagnosis.Value[(int)Diagnosis.ThreeInARowOpen].Value == 3)
                                 {
                                     KeepRoll = false;
-                                    for (DieValue DVX = DieValue.Three; (int)DVX <= 4; DVX++)
+                                    for (DieValue DVX = DieValue.Three; DVX <= DieValue.Five; DVX++)
                                     {
                                         DVQArray.Value[(int)DVX].Value = 1;
                                     }
@@ -2778,7 +2772,7 @@ namespace WPFApplicationX
                                 else if (RollDiagnosis.Value[(int)Diagnosis.ThreeInARowClosed].Value == 1)
                                 {
                                     KeepRoll = false;
-                                    for (DieValue DVX = DieValue.One; (int)DVX <= 2; DVX++)
+                                    for (DieValue DVX = DieValue.One; DVX <= DieValue.Three; DVX++)
                                     {
                                         DVQArray.Value[(int)DVX].Value = 1;
                                     }
@@ -2790,7 +2784,7 @@ namespace WPFApplicationX
                                 else if (RollDiagnosis.Value[(int)Diagnosis.ThreeInARowClosed].Value == 4)
                                 {
                                     KeepRoll = false;
-                                    for (DieValue DVX = DieValue.Four; (int)DVX <= 5; DVX++)
+                                    for (DieValue DVX = DieValue.Four; DVX <= DieValue.Six; DVX++)
                                     {
                                         DVQArray.Value[(int)DVX].Value = 1;
                                     }
@@ -2899,9 +2893,9 @@ namespace WPFApplicationX
                                     // wider spread when only LargeStraight is left.
                                     if (BestCategoryChoice == Category.LargeStraight && CategoryOpen.Value[(int)Category.SmallStraight] == false)
                                     {
-                                        for (DieNumber die = DieNumber.Two; (int)die <= 4; die++)
+                                        for (DieValue DVX = DieValue.Two; DVX <= DieValue.Five; DVX++)
                                         {
-                                            DVQArray.Value[(int)die].Value = 1;
+                                            DVQArray.Value[(int)DVX].Value = 1;
                                         }
                                     }
                                     else
@@ -3551,7 +3545,7 @@ namespace WPFApplicationX
                 // CategoryDiagnosis rows must follow the Diagnosis enum order.
                 foreach (YaktzeeCompactDataSet.CategoryDiagnosisRow CategoryDiagnosisRowX in CategoryDiagnosisDataTableX)
                 {
-                    for (Category cat = Category.Ones; (int)cat <= 12; cat++)
+                    for (Category cat = Category.Ones; cat <= Category.Chance; cat++)
                     {
                         if (StoredOddsRanking.Value[(int)cat, (int)diagX] == null)
                         {
@@ -3569,7 +3563,7 @@ namespace WPFApplicationX
                 diagX = Diagnosis.FiveAlike;
                 foreach (YaktzeeCompactDataSet.GoodRollNumbersRow GoodRollNumbersRowX in GoodRollNumbersDataTableX)
                 {
-                    for (Category cat = Category.Ones; (int)cat <= 12; cat++)
+                    for (Category cat = Category.Ones; cat <= Category.Chance; cat++)
                     {
                         if (StoredGoodRolls.Value[(int)cat, (int)diagX] == null)
                         {
@@ -3587,7 +3581,7 @@ namespace WPFApplicationX
                 diagX = Diagnosis.FiveAlike;
                 foreach (YaktzeeCompactDataSet.BadRollNumbersRow BadRollNumbersRowX in BadRollNumbersDataTableX)
                 {
-                    for (Category cat = Category.Ones; (int)cat <= 12; cat++)
+                    for (Category cat = Category.Ones; cat <= Category.Chance; cat++)
                     {
                         if (StoredBadRolls.Value[(int)cat, (int)diagX] == null)
                         {
@@ -3610,7 +3604,7 @@ namespace WPFApplicationX
                     {
                         case "StoredOptimalPoints":
                             {
-                                for (Category cat = Category.Ones; (int)cat <= 12; cat++)
+                                for (Category cat = Category.Ones; cat <= Category.Chance; cat++)
                                 {
                                     if (StoredOptimalPoints.Value[(int)cat] == null)
                                     {
@@ -3622,7 +3616,7 @@ namespace WPFApplicationX
                             }
                         case "StoredBadRollPercentile":
                             {
-                                for (Category cat = Category.Ones; (int)cat <= 12; cat++)
+                                for (Category cat = Category.Ones; cat <= Category.Chance; cat++)
                                 {
                                     if (StoredBadRollPercentile.Value[(int)cat] == null)
                                     {
@@ -3639,7 +3633,7 @@ namespace WPFApplicationX
                             }
                         case "StoredOptimalPosition":
                             {
-                                for (Category cat = Category.Ones; (int)cat <= 12; cat++)
+                                for (Category cat = Category.Ones; cat <= Category.Chance; cat++)
                                 {
                                     if (StoredOptimalPosition.Value[(int)cat] == null)
                                     {
@@ -3651,7 +3645,7 @@ namespace WPFApplicationX
                             }
                         case "StoredAveragePosition":
                             {
-                                for (Category cat = Category.Ones; (int)cat <= 12; cat++)
+                                for (Category cat = Category.Ones; cat <= Category.Chance; cat++)
                                 {
                                     if (StoredAveragePosition.Value[(int)cat] == null)
                                     {
@@ -3663,7 +3657,7 @@ namespace WPFApplicationX
                             }
                         case "StoredAverageQualifies":
                             {
-                                for (Category cat = Category.Ones; (int)cat <= 12; cat++)
+                                for (Category cat = Category.Ones; cat <= Category.Chance; cat++)
                                 {
                                     if (StoredAverageQualifies.Value[(int)cat] == null)
                                     {
@@ -3690,7 +3684,7 @@ namespace WPFApplicationX
                             }
                         case "StoredAvg":
                             {
-                                for (Category cat = Category.Ones; (int)cat <= 12; cat++)
+                                for (Category cat = Category.Ones; cat <= Category.Chance; cat++)
                                 {
                                     if (StoredAverageScoreBoard.Value[(int)cat] == null)
                                     {
