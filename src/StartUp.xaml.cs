@@ -546,9 +546,9 @@ namespace WPFApplicationX
         private void ToggleAudio_Click(object sender, RoutedEventArgs e)
         {
             MenuItem MenuOptions = (MenuItem)menuX.Items[1];
-            MenuItem ComputerStats = (MenuItem)MenuOptions.Items[5];
+            MenuItem AudioToggle = (MenuItem)MenuOptions.Items[5];
             AudioOn = !AudioOn;
-            ComputerStats.IsChecked = AudioOn;
+            AudioToggle.IsChecked = AudioOn;
         }
 
         private void HelpContents_Click(object sender, RoutedEventArgs e)
@@ -698,13 +698,13 @@ namespace WPFApplicationX
             InterruptComplete = false;
             computerX.engineX.PlayerTypeX = PlayerType.ComputerAutoMode;
 
-            SqlCeEngine local = new SqlCeEngine(CurrentDataConnString);
-            if (!local.Verify(VerifyOption.Enhanced))
+            SqlCeEngine sqlceengineX = new SqlCeEngine(CurrentDataConnString);
+            if (!sqlceengineX.Verify(VerifyOption.Enhanced))
             {
                 MessageBox.Show("Database is locked. Will wait 5 seconds and try again.");
                 Thread.Sleep(5000);
             }
-            if (local.Verify(VerifyOption.Enhanced))
+            if (sqlceengineX.Verify(VerifyOption.Enhanced))
             {
                 //initial setup
                 computerX.engineX.stringbuilderSummary.AppendLine("Learning mode complete.\r\n\r\n");
@@ -751,7 +751,7 @@ namespace WPFApplicationX
             }
             else
             { MessageBox.Show("Unable to gain access to database. Restart application and try again or attempt to repair from menu selection."); }
-            local.Dispose();
+            sqlceengineX.Dispose();
             return;
             }
             catch (Exception ex) { ErrMsg.ErrMsgX(ex); }
@@ -793,10 +793,10 @@ namespace WPFApplicationX
                 computerX.engineX.stringbuilderSummary.Length = 0;
                 EnableMenus();
 
-                SqlCeEngine local = new SqlCeEngine(CurrentDataConnString);
-                if (local.Verify(VerifyOption.Enhanced))
-                { local.Compact(null); }
-                local.Dispose();
+                SqlCeEngine sqlceengineX = new SqlCeEngine(CurrentDataConnString);
+                if (sqlceengineX.Verify(VerifyOption.Enhanced))
+                { sqlceengineX.Compact(null); }
+                sqlceengineX.Dispose();
             }
             catch (Exception ex) { ErrMsg.ErrMsgX(ex); }
             finally
@@ -909,8 +909,8 @@ namespace WPFApplicationX
             {
                 if (AudioOn)
                 {
-                    PlayerType intSender = (PlayerType)sender;
-                    if (intSender != PlayerType.ComputerAutoMode)
+                    PlayerType PlayerTypeX = (PlayerType)sender;
+                    if (PlayerTypeX != PlayerType.ComputerAutoMode)
                     {
                         //play feedback sound
                         streamX = GoodFeedbackQueue.Dequeue();
@@ -928,8 +928,8 @@ namespace WPFApplicationX
         {
             if (AudioOn)
             {
-                PlayerType intSender = (PlayerType)sender;
-                if (intSender != PlayerType.ComputerAutoMode)
+                PlayerType PlayerTypeX = (PlayerType)sender;
+                if (PlayerTypeX != PlayerType.ComputerAutoMode)
                 {
                     //play feedback sound
                     streamX = BadFeedbackQueue.Dequeue();
@@ -969,9 +969,9 @@ namespace WPFApplicationX
                 else if (GameQueue.Any(p => p == (ScorePad)sender)) //matches human player in queue
                 { Byte intQueueCount = (Byte)GameQueue.Count;
                   for (Byte intCounter = 1; intCounter <= intQueueCount; intCounter++)
-                    { ScorePad intScorePadX = GameQueue.Dequeue();
-                        if (intScorePadX != (ScorePad)sender) //skip old gameX # which should be a "New Game" notice only
-                        { GameQueue.Enqueue(intScorePadX); }
+                    { ScorePad ScorePadX = GameQueue.Dequeue();
+                        if (ScorePadX != (ScorePad)sender) //skip old gameX # which should be a "New Game" notice only
+                        { GameQueue.Enqueue(ScorePadX); }
                     }
                 }
                 //game over if all are false

@@ -356,7 +356,7 @@ namespace WPFApplicationX
                * random dice play the same game as repeat dice.  */
 
                 int iOne = 0, iTwo = 0, iThree = 0, iFour = 0, iFive = 0, iSix = 0, iSum = 0;
-                int iSended;
+                int iSamples;
                 double fAvg, fTestAvg;
                 double PercentageTotal;
 
@@ -394,19 +394,19 @@ namespace WPFApplicationX
                 // End for
 
                 // Perform analysis
-                iSended = iIterations * 5;
-                fAvg = (double)iSum / iSended;
-                fTestAvg = ((float)iOne + (float)(2 * iTwo) + 3 * iThree + 4 * iFour + 5 * iFive + 6 * iSix) / iSended;
+                iSamples = iIterations * 5;
+                fAvg = (double)iSum / iSamples;
+                fTestAvg = ((float)iOne + (float)(2 * iTwo) + 3 * iThree + 4 * iFour + 5 * iFive + 6 * iSix) / iSamples;
                 // 100 minus the summed relative deviations of the six face counts from one sixth
                 // each. Example: 600 samples with counts 95, 105, 100, 100, 98, 102 give 5% + 5% +
                 // 0 + 0 + 2% + 2% = 14%, so 86.
                 PercentageTotal = ((1 -
-                    ((Math.Abs((iSended / 6d) - iOne) / (iSended / 6d)) +
-                    (Math.Abs((iSended / 6d) - iTwo) / (iSended / 6d)) +
-                    (Math.Abs((iSended / 6d) - iThree) / (iSended / 6d)) +
-                    (Math.Abs((iSended / 6d) - iFour) / (iSended / 6d)) +
-                    (Math.Abs((iSended / 6d) - iFive) / (iSended / 6d)) +
-                    (Math.Abs((iSended / 6d) - iSix) / (iSended / 6d)))) * 100);
+                    ((Math.Abs((iSamples / 6d) - iOne) / (iSamples / 6d)) +
+                    (Math.Abs((iSamples / 6d) - iTwo) / (iSamples / 6d)) +
+                    (Math.Abs((iSamples / 6d) - iThree) / (iSamples / 6d)) +
+                    (Math.Abs((iSamples / 6d) - iFour) / (iSamples / 6d)) +
+                    (Math.Abs((iSamples / 6d) - iFive) / (iSamples / 6d)) +
+                    (Math.Abs((iSamples / 6d) - iSix) / (iSamples / 6d)))) * 100);
                 stringbuilderX.AppendLine();
                 stringbuilderX.Append(" Random Die Test");
                 stringbuilderX.AppendLine("  Ones    Twos  Threes   Fours   Fives   Sixes    Total   Samples    Avg   TestAvg");
@@ -425,7 +425,7 @@ namespace WPFApplicationX
                     stringbuilderX.Append("    " + StringFormatter(iFive.ToString()));
                     stringbuilderX.Append("    " + StringFormatter(iSix.ToString()));
                     stringbuilderX.Append("    " + StringFormatter(iSum.ToString()));
-                    stringbuilderX.Append("    " + StringFormatter(iSended.ToString()));
+                    stringbuilderX.Append("    " + StringFormatter(iSamples.ToString()));
                     stringbuilderX.Append("    " + StringFormatter(fAvg.ToString("F3")));
                     stringbuilderX.AppendLine("    " + StringFormatter(fTestAvg.ToString("F3")));
                     stringbuilderX.AppendLine();
@@ -1477,7 +1477,7 @@ namespace WPFApplicationX
                 BonusRange AddValue = new BonusRange();
                 int ScoreBoardTotal = 0;
                 int checkNumber = 0;
-                int ScoreBoardX;
+                int DieFaceX;
 
                 foreach (Category cat in Enum.GetValues(typeof(Category)))
                 {
@@ -1513,8 +1513,8 @@ namespace WPFApplicationX
                                             Count++;
                                         }
                                     }
-                                    ScoreBoardX = (int)cat + 1;
-                                    DecisionScoreBoard.Value[(int)cat] = (sbyte)(Count * ScoreBoardX);
+                                    DieFaceX = (int)cat + 1;
+                                    DecisionScoreBoard.Value[(int)cat] = (sbyte)(Count * DieFaceX);
                                     DifferenceFromAverage.Value[(int)cat] = (sbyte)(StoredAverageScoreBoard.Value[(int)cat].Value - DecisionScoreBoard.Value[(int)cat]);
                                     // Positive checkNumber means this fill keeps the bonus pace,
                                     // and the bonus share is added to the score. Negative means it
@@ -1522,7 +1522,7 @@ namespace WPFApplicationX
                                     // instead. Example: Threes with two dice, average 8, pace 0, 4
                                     // open gives score 6, difference 2, check -3, so difference 2
                                     // + 8 = 10.
-                                    checkNumber = CurrentPlusMinus + ((Count - 3) * ScoreBoardX);
+                                    checkNumber = CurrentPlusMinus + ((Count - 3) * DieFaceX);
                                     if (checkNumber >= 0) { DecisionScoreBoard.Value[(int)cat] = (sbyte)(DecisionScoreBoard.Value[(int)cat] + AddValue.Value); }
                                     if (checkNumber < 0) { DifferenceFromAverage.Value[(int)cat] = (sbyte)(DifferenceFromAverage.Value[(int)cat] + AddValue.Value); }
                                     break;
@@ -4115,16 +4115,16 @@ namespace WPFApplicationX
         {
             try
             {
-                DieQuantity TAMinimum = new DieQuantity();
-                DieQuantity TAMaximum = new DieQuantity();
-                TAMinimum.Value = 0;
-                TAMaximum.Value = 0;
+                DieQuantity KeeperCount = new DieQuantity();
+                DieQuantity ThrowAwayCount = new DieQuantity();
+                KeeperCount.Value = 0;
+                ThrowAwayCount.Value = 0;
                 Boolean ThrowAwayNumbersExist = false;
                 stringbuilderX.AppendLine();
                 stringbuilderX.Append(" KeepRoll = " + KeepRoll.ToString() + "   Throw Away Die Value : ");
-                foreach (DieNumber DieValueX in Enum.GetValues(typeof(DieNumber)))
+                foreach (DieNumber DieNumberX in Enum.GetValues(typeof(DieNumber)))
                 {
-                    if (Dice.ThrowAways[(int)DieValueX] == true)
+                    if (Dice.ThrowAways[(int)DieNumberX] == true)
                     {
                         if (ThrowAwayNumbersExist == true)
                         {
@@ -4135,15 +4135,15 @@ namespace WPFApplicationX
                             stringbuilderX.Append("  ");
                             ThrowAwayNumbersExist = true;
                         }
-                        stringbuilderX.Append(Dice.DieCollection[(int)DieValueX].Value.ToString());
-                        TAMaximum.Value = TAMaximum.Value + 1;
+                        stringbuilderX.Append(Dice.DieCollection[(int)DieNumberX].Value.ToString());
+                        ThrowAwayCount.Value = ThrowAwayCount.Value + 1;
                     }
                     else
                     {
-                        TAMinimum.Value = TAMinimum.Value + 1;
+                        KeeperCount.Value = KeeperCount.Value + 1;
                     }
-                }   // DieValueX
-                stringbuilderX.AppendLine("   Keepers : " + TAMinimum.Value.ToString() + "   Throw Aways : " + TAMaximum.Value.ToString() + "   Roll : " + RollNumberX + " ends");
+                }   // DieNumberX
+                stringbuilderX.AppendLine("   Keepers : " + KeeperCount.Value.ToString() + "   Throw Aways : " + ThrowAwayCount.Value.ToString() + "   Roll : " + RollNumberX + " ends");
                 WriteLongLine(stringbuilderX);
             }
             catch (Exception ex)
