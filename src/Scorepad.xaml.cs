@@ -241,7 +241,7 @@ namespace WPFApplicationX
             // The Category button and the thirteen category buttons share this handler. Only a
             // category button's name matches a case below, and any other sender leaves
             // FinalCategoryChoice as it was.
-            if (((Button)sender).Name.ToString() != "btnCategory")
+            if (((Button)sender).Name != "btnCategory")
             {
                 this.btnCategoryOrEnableVideo.IsEnabled = false;
                 this.btnUndoOrEnableVideo.IsEnabled = true;
@@ -250,7 +250,7 @@ namespace WPFApplicationX
                 
                 // Cases must match the x:Name values in the XAML exactly. A renamed button falls
                 // through without setting a category.
-                switch( ((Button)sender).Name.ToString() )
+                switch( ((Button)sender).Name )
                 {
                     case "buttonOnes":
                         engineX.FinalCategoryChoice = Category.Ones;
@@ -898,7 +898,7 @@ namespace WPFApplicationX
         {
             try
             {
-                TextBox TextBoxHistory = new TextBox();
+                TextBox TextBoxHistory;
                 
                 // The clone gets the live box's writable public property values, so it takes the
                 // same position, size and style. The history copy stays where the live box was,

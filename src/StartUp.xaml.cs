@@ -210,9 +210,9 @@ namespace WPFApplicationX
 
                 Uri uriX;
                 if (ScorePadX.Name == "computerX")
-                { uriX = new Uri(String.Format("pack://application:,,,/Images/YakHead.Png"), UriKind.RelativeOrAbsolute); }
+                { uriX = new Uri("pack://application:,,,/Images/YakHead.Png", UriKind.RelativeOrAbsolute); }
                 else
-                { uriX = new Uri(String.Format("pack://application:,,,/Images/Die" + DieImageNumber.ToString() + ".jpg"), UriKind.RelativeOrAbsolute); }
+                { uriX = new Uri("pack://application:,,,/Images/Die" + DieImageNumber.ToString() + ".jpg", UriKind.RelativeOrAbsolute); }
                 ScorePadX.Icon = BitmapFrame.Create(uriX);
                 ScorePadX.Title = ScorePadX.Name;
 
@@ -227,7 +227,7 @@ namespace WPFApplicationX
             {
                 //set number of players to create
                 Byte intPlayerNumbers = 0;
-                switch (((MenuItem)e.Source).Name.ToString().Substring(0, ((MenuItem)e.Source).Name.ToString().Length - 1))
+                switch (((MenuItem)e.Source).Name.Substring(0, ((MenuItem)e.Source).Name.Length - 1))
                 {
                     case "OnePlayer":
                         intPlayerNumbers = 1;
@@ -418,7 +418,6 @@ namespace WPFApplicationX
             {
             labelWorking.Visibility = Visibility.Visible;
 
-            StringBuilder stringbuilderX = new StringBuilder();
             String strOriginalDataFile = CurrentDataPath + "Yaktzee - Original.sdf";
             String strCurrentDataFile = CurrentDataPath + Properties.Settings.Default.DatabaseFile;
 
@@ -444,14 +443,13 @@ namespace WPFApplicationX
             {
             labelWorking.Visibility = Visibility.Hidden;
 
-            StringBuilder stringbuilderX = new StringBuilder();
             String strCurrentDataFile = CurrentDataPath + Properties.Settings.Default.DatabaseFile;
 
             //uses "using System.Windows.Forms;"
             //select the source directory for datafile backups
             Forms.OpenFileDialog OpenFileDlgX = new Forms.OpenFileDialog();
             OpenFileDlgX.Title = "Yaktzee Database Open File Dialog";
-            OpenFileDlgX.InitialDirectory = CurrentDataPath; ;
+            OpenFileDlgX.InitialDirectory = CurrentDataPath;
             OpenFileDlgX.Filter = "Yaktzee Database File (Yaktzee - *.sdf)|Yaktzee - *.sdf|All files (*.sdf)|*.sdf";
             OpenFileDlgX.FilterIndex = 1;
             OpenFileDlgX.RestoreDirectory = true;
@@ -555,8 +553,6 @@ namespace WPFApplicationX
         {
             try
             {
-            StringBuilder stringbuilderX=new StringBuilder();
-
             Forms.WebBrowser webX = new Forms.WebBrowser(); 
             Forms.Form formX = new Forms.Form();
             formX.Icon = Properties.Resources.YakIcon;
@@ -871,7 +867,7 @@ namespace WPFApplicationX
                 padX.btnRollOrNewGame.IsEnabled = false;
                 GameQueue.Enqueue(padX);
             }
-            ScorePad padXX = (ScorePad)GameQueue.Dequeue();
+            ScorePad padXX = GameQueue.Dequeue();
             padXX.btnRollOrNewGame.IsEnabled = true;
             padXX.EnableAppropriateButtons(true);
             GameQueue.Enqueue(padXX);
@@ -896,7 +892,7 @@ namespace WPFApplicationX
 
                 ProgressBarLeft.Value = e.ProgressPercentage;
                 ProgressBarRight.Value = e.ProgressPercentage;
-                labelWorking.Content = "Working ... " + Math.Round((e.ProgressPercentage / (double)ProgressBarLeft.Maximum) * 100) + "% ";
+                labelWorking.Content = "Working ... " + Math.Round((e.ProgressPercentage / ProgressBarLeft.Maximum) * 100) + "% ";
             return;
             }
             catch (Exception ex) { ErrMsg.ErrMsgX(ex); }
@@ -1003,7 +999,7 @@ namespace WPFApplicationX
                         }
                         else //cycle to next player
                         {
-                            ScorePad PadX = (ScorePad)GameQueue.Dequeue();
+                            ScorePad PadX = GameQueue.Dequeue();
                             GameQueue.Enqueue(PadX);
                             TakeTurn(PadX);
                         }
@@ -1029,7 +1025,7 @@ namespace WPFApplicationX
             {
                 if (GameQueue.All(p => p.GameNumber == ((ScorePad)sender).GameNumber))
                 {
-                    ScorePad PadX = (ScorePad)GameQueue.Dequeue();
+                    ScorePad PadX = GameQueue.Dequeue();
                     GameQueue.Enqueue(PadX);
                     TakeTurn(PadX);
                 }

@@ -14,7 +14,7 @@ namespace WPFApplicationX {
                 InitializeComponent();
                 VideoDie.Position = new TimeSpan(0);
                 VideoDie.Visibility = Visibility.Visible;
-                VideoDie.LoadedBehavior = MediaState.Manual; ;
+                VideoDie.LoadedBehavior = MediaState.Manual;
             }
             catch (Exception e) {
                 MessagePortalX.ErrMsg.ErrMsgX(e);
@@ -25,7 +25,7 @@ namespace WPFApplicationX {
                 // The current directory has no trailing separator, so VideoFileName must begin
                 // with one, for example "\die.wmv". A malformed path makes the Uri constructor
                 // throw, and the catch below reports it.
-                Uri u = new Uri(Directory.GetCurrentDirectory().ToString() + VideoFileName);
+                Uri u = new Uri(Directory.GetCurrentDirectory() + VideoFileName);
                 VideoDie.Source = u;
                 VideoDie.Visibility = Visibility.Visible;
                 // Each value starts at its own second in the clip: One at 0 s up to Six at 5 s.
@@ -53,7 +53,7 @@ namespace WPFApplicationX {
         public void SetInvisibleVideoSource(bool SetToNull,String VideoFileName) {
             // A null source unloads the clip without hiding the element.
             if (SetToNull) VideoDie.Source = null; else {
-                Uri u = new Uri(Directory.GetCurrentDirectory().ToString() + VideoFileName);
+                Uri u = new Uri(Directory.GetCurrentDirectory() + VideoFileName);
                 VideoDie.Source = u;
             }
         }
