@@ -3844,7 +3844,6 @@ namespace WPFApplicationX
                                         else
                                         {
                                             RollDiagnosis.Value[(int)Diagnosis.TwoPair].Value = (int)die + 1;
-                                            RollDiagnosis.Value[(int)Diagnosis.OnePair].Value = RollDiagnosis.Value[(int)Diagnosis.OnePair].Value;
                                         }
                                         break;
                                     }
@@ -4420,7 +4419,7 @@ namespace WPFApplicationX
             }
         }
 
-        #region\Cross Thread Databinding    Cross Thread Databinding
+        #region Cross Thread Databinding
         /// <summary>
         /// Truncates or creates the file and leaves a single blank line in it.
         /// </summary>
