@@ -52,17 +52,17 @@ namespace WPFApplicationX
                     y = (this.mt_buffer[i] & int.MinValue) | (this.mt_buffer[i + 1] & int.MaxValue);
                     // Multiplying the low bit of y by the constant applies the twist mask only
                     // when that bit is set.
-                    this.mt_buffer[i] = this.mt_buffer[i + 397] ^ (int)((uint)y >> 1) ^ ((y & 1) * -(1727483681));
+                    this.mt_buffer[i] = this.mt_buffer[i + 397] ^ (int)((uint)y >> 1) ^ ((y & 1) * -1727483681);
                 }
 
                 for (; i < 624 - 1; i++)
                 {
                     y = (this.mt_buffer[i] & int.MinValue) | (this.mt_buffer[i + 1] & int.MaxValue);
-                    this.mt_buffer[i] = this.mt_buffer[i - (624 - 397)] ^ (int)((uint)y >> 1) ^ ((y & 1) * -(1727483681));
+                    this.mt_buffer[i] = this.mt_buffer[i - (624 - 397)] ^ (int)((uint)y >> 1) ^ ((y & 1) * -1727483681);
                 }
 
                 y = (this.mt_buffer[623] & int.MinValue) | (this.mt_buffer[0] & int.MaxValue);
-                this.mt_buffer[623] = this.mt_buffer[396] ^ (int)((uint)y >> 1) ^ ((y & 1) * -(1727483681));
+                this.mt_buffer[623] = this.mt_buffer[396] ^ (int)((uint)y >> 1) ^ ((y & 1) * -1727483681);
             }
 
             int Divisor = this.DivisorQueue.Dequeue();

@@ -90,9 +90,9 @@ namespace WPFApplicationX
                 }
 
                 long k = this.r250_buffer[tmp1] ^ this.r250_buffer[i];
-                this.r250_buffer[i] = (int)(k);
+                this.r250_buffer[i] = (int)k;
                 long l = this.r521_buffer[tmp2] ^ this.r521_buffer[j];
-                this.r521_buffer[j] = (int)(l);
+                this.r521_buffer[j] = (int)l;
                 // The r250 index wraps after 249 while r521 wraps after 520, so the two streams
                 // advance with different periods.
                 i = (i != 249) ? (i + 1) : 0;
